@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="complaint_traking_system.MvcApplication" Language="C#" %>

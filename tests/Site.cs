@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>A browser-like client of the running applications: its own cookies, no redirects followed.</summary>
+    public class Site
+    {
+        public const string Web = "http://127.0.0.1:8080";
+        public const string Services = "http://127.0.0.1:8081";
+        readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(3) };
+
+        public HttpResponseMessage Get(string url) => client.GetAsync(url.StartsWith("http") ? url : Web + url).Result;
+
+        public string Page(string url)
+        {
+            HttpResponseMessage response = Get(url);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        public HttpResponseMessage Post(string url, params (string, string)[] fields)
+        {
+            var content = new FormUrlEncodedContent(Array.ConvertAll(fields, f => new KeyValuePair<string, string>(f.Item1, f.Item2)));
+            return client.PostAsync(url.StartsWith("http") ? url : Web + url, content).Result;
+        }
+
+        public HttpResponseMessage PostMultipart(string url, string fileName, params (string, string)[] fields)
+        {
+            var content = new MultipartFormDataContent();
+            foreach (var (name, value) in fields) content.Add(new StringContent(value), name);
+            content.Add(new ByteArrayContent(new byte[] { 137, 80, 78, 71 }), "file", fileName);
+            return client.PostAsync(Web + url, content).Result;
+        }
+
+        public HttpResponseMessage PostJson(string url, string json) =>
+            client.PostAsync(url, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result;
+
+        /// <summary>Logs in through the home page's form and answers where it redirects.</summary>
+        public string Login(string email, string password) =>
+            Post("/Home/check", ("email", email), ("password", password)).Headers.Location?.OriginalString;
+
+        public static string Unique(string word) => word + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>The mail sink's log, waited on until it holds the text.</summary>
+        public static bool MailArrived(string text)
+        {
+            string log = Environment.GetEnvironmentVariable("MAIL_LOG") ?? "../../../../run/mail.log";
+            for (int i = 0; i < 50; i++, Thread.Sleep(200))
+                if (File.Exists(log) && File.ReadAllText(log).Contains(text)) return true;
+            return false;
+        }
+    }
+}
