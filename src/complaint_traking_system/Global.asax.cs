@@ -18,6 +18,7 @@ namespace complaint_traking_system
             kernel.Bind<IHome>().To<HomeRepository>();
             kernel.Bind<IAdmin>().To<AdminRepository>();
             kernel.Bind<IMobile>().To<MobileRepository>();
+            kernel.Bind<IDep>().To<DepRepository>();
             DependencyResolver.SetResolver(t => kernel.TryGet(t), t => kernel.GetAll(t));
         }
     }

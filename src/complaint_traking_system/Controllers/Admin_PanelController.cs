@@ -350,7 +350,7 @@ namespace complaint_traking_system.Controllers
                     if (file != null)
                     {
                         fname = Path.GetFileName(file.FileName);
-                        file.SaveAs(Server.MapPath("~\\Data\\" + fname));
+                        file.SaveAs(Server.MapPath("~/Data/" + fname));
                     }
                     if (i == 0)
                     {

@@ -13,6 +13,11 @@ namespace complaint_traking_system.Controllers
         // GET: /Department_Panel/
         CTSEntities4 getdata = new CTSEntities4();
         CTSEntities4 db = new CTSEntities4();
+        IDep dep;
+        public Department_PanelController(IDep i)
+        {
+            dep = i;
+        }
 
         public ActionResult Showdetail(int id)
         {
@@ -173,7 +178,7 @@ namespace complaint_traking_system.Controllers
             string val = x.ToString();
             CTSEntities4 db = new CTSEntities4();
             var i = db.Departments.Where(s => s.email == val).ToList();
-
+            ViewData["Complaints"] = dep.view_my_comp(i[0].dep_id);
             return View(i);
         }
 
@@ -185,6 +190,14 @@ namespace complaint_traking_system.Controllers
             var i = db.Departments.Where(s => s.email == val).ToList();
 
             return View(i);
+        }
+
+        [HttpPost, ActionName("DeleteProfile")]
+        public ActionResult DeleteProfileRequest()
+        {
+            string email = Session["email"].ToString();
+            dep.del_prof(db.Departments.First(s => s.email == email));
+            return RedirectToAction("DeleteProfile");
         }
         public ActionResult PostCommentDep(int id)
         {
@@ -275,7 +288,7 @@ namespace complaint_traking_system.Controllers
 
             }
 
-            return RedirectToAction("PostCommentUser", new { id = cid });
+            return RedirectToAction("PostCommentDep", new { id = cid });
         }
     }
 }

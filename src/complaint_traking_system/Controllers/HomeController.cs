@@ -90,8 +90,7 @@ namespace complaint_traking_system.Controllers
 
             if (toemail != "")
             {
-                SmtpClient smtpClient = new SmtpClient("smtp.gmail.com", 587);
-                smtpClient.EnableSsl = true;
+                SmtpClient smtpClient = new SmtpClient();
 
                 MailMessage mm = new MailMessage();
                 mm.From = new MailAddress("helpdesk.mailer@mail.example");
@@ -126,8 +125,7 @@ namespace complaint_traking_system.Controllers
             string Comment = Request["comment"];
             string EmailRecieverAddress = "helpdesk.mailer@mail.example";
 
-            SmtpClient MySmtpClient = new SmtpClient("smtp.gmail.com", 587);
-            MySmtpClient.EnableSsl = true;
+            SmtpClient MySmtpClient = new SmtpClient();
             MySmtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
             
             string MessageSubject = "Contact Us";
@@ -228,7 +226,7 @@ namespace complaint_traking_system.Controllers
                         if (File != null)
                         {
                             fileName = System.IO.Path.GetFileName(File.FileName);
-                            File.SaveAs(Server.MapPath("~\\Data\\" + fileName));
+                            File.SaveAs(Server.MapPath("~/Data/" + fileName));
                         }
 
                         if (i == 0)
@@ -297,7 +295,7 @@ namespace complaint_traking_system.Controllers
                         if (File != null)
                         {
                             fileName = System.IO.Path.GetFileName(File.FileName);
-                            File.SaveAs(Server.MapPath("~\\Data\\" + fileName));
+                            File.SaveAs(Server.MapPath("~/Data/" + fileName));
                         }
 
                         if (i == 0)

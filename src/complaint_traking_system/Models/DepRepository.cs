@@ -1,10 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Entity;
+using System.Linq;
 
 namespace complaint_traking_system.Models
 {
-    public class DepRepository
+    public class DepRepository : IDep
     {
+        public List<Complaint> view_my_comp(int dep_id)
+        {
+            using (CTSEntities4 obj = new CTSEntities4())
+            {
+                string name = obj.Departments.Find(dep_id).name;
+                return obj.Complaints.Where(c => c.Dep.name == name).ToList();
+            }
+        }
+
         public bool del_prof(Department cus)
         {
             using (CTSEntities4 obj = new CTSEntities4())
