@@ -1,3 +1,4 @@
+using System.Net;
 using Xunit;
 
 namespace Tests
@@ -19,6 +20,50 @@ namespace Tests
             Assert.Equal("/Department_Panel", new Site().Login("water@cts.example", "12345"));
             Assert.Equal("/", new Site().Login("admin@cts.example", "wrong"));
             Assert.Equal("/", new Site().Login("", ""));
+        }
+
+        [Fact]
+        public void RegisteredCitizenLogsInAndThePhotoLandsInData()
+        {
+            var site = new Site();
+            string photo = Site.Unique("photo") + ".png";
+            string email = Site.Unique("zara") + "@test.example";
+            site.PostMultipart("/Home/add", photo, ("name", "Zara"), ("email", email), ("email1", "z2@test.example"),
+                ("ph", "0300"), ("password", "secret1"), ("repassword", "secret1"), ("image", "yes"));
+            Assert.Equal("/User_Panel", site.Login(email, "secret1"));
+            Assert.Equal(HttpStatusCode.OK, site.Get("/Data/" + photo).StatusCode);
+        }
+
+        [Fact]
+        public void DepartmentRequestReachesTheAdminDashboard()
+        {
+            string email = Site.Unique("gas") + "@test.example";
+            new Site().PostMultipart("/Home/addDep", "gas.png", ("depname", "Gas"), ("depemail", email), ("secemail", "g2@test.example"),
+                ("mobno", "0300"), ("depcity", "Lahore"), ("place", "Model Town"), ("image", "yes"));
+            var admin = new Site();
+            admin.Login("admin@cts.example", "admin123");
+            Assert.Matches("<td>Add Request</td><td>Gas</td><td>" + email, admin.Page("/Admin_Panel/Index_Admin"));
+        }
+
+        [Fact]
+        public void ForgottenPasswordIsMailedToTheSecondaryEmail()
+        {
+            var site = new Site();
+            string email = site.NewCitizen("Forgetful");
+            Assert.Contains("Password is sent", site.Post("/Home/ForgetPassword", ("email", email), ("semail", "second." + email)).Content.ReadAsStringAsync().Result);
+            Assert.True(Site.MailArrived("To: second." + email));
+            site.Post("/Home/ForgetPassword", ("email", "water@cts.example"), ("semail", "water.backup@cts.example"));
+            Assert.True(Site.MailArrived("To: water.backup@cts.example"));
+            Assert.Contains("Invalid Email", site.Post("/Home/ForgetPassword", ("email", "nobody@test.example"), ("semail", "x@test.example")).Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void ContactMessageReachesTheHelpDesk()
+        {
+            string comment = Site.Unique("hello desk ");
+            var response = new Site().Post("/Home/ContactUs", ("email", "visitor@test.example"), ("password", "x"), ("comment", comment));
+            Assert.Equal("/", response.Headers.Location.OriginalString);
+            Assert.True(Site.MailArrived("Comment : " + comment));
         }
     }
 }

@@ -47,6 +47,37 @@ namespace Tests
         public string Login(string email, string password) =>
             Post("/Home/check", ("email", email), ("password", password)).Headers.Location?.OriginalString;
 
+        /// <summary>Registers a citizen through the home page and logs this client in as it.</summary>
+        public string NewCitizen(string name)
+        {
+            string email = Unique("citizen") + "@test.example";
+            PostMultipart("/Home/add", Unique("photo") + ".png", ("name", name), ("email", email), ("email1", "second." + email),
+                ("ph", "0300"), ("password", "secret1"), ("repassword", "secret1"), ("image", "yes"));
+            Assert.Equal("/User_Panel", Login(email, "secret1"));
+            return email;
+        }
+
+        /// <summary>Files a department request, has the admin approve it, and logs this client in as the department.</summary>
+        public string NewDepartment(string name)
+        {
+            string email = Unique("dep") + "@test.example";
+            PostMultipart("/Home/addDep", "dep.png", ("depname", name), ("depemail", email), ("secemail", "second." + email),
+                ("mobno", "0300"), ("depcity", "Lahore"), ("place", "Mall Road"), ("image", "yes"));
+            var admin = new Site();
+            admin.Login("admin@cts.example", "admin123");
+            admin.Get("/Admin_Panel/approve?request_id=" + admin.RequestId(email));
+            Assert.Equal("/Department_Panel", Login(email, "12345"));
+            return email;
+        }
+
+        /// <summary>The id of the pending request whose email is given, read off the admin dashboard.</summary>
+        public string RequestId(string email) =>
+            System.Text.RegularExpressions.Regex.Match(Page("/Admin_Panel/Index_Admin"), email + "</td>.*?request_id=(\\d+)").Groups[1].Value;
+
+        /// <summary>How many notifications the mobile app gets for the citizen's complaints that name the complaint.</summary>
+        public int Notifications(int uid, int complaintId) =>
+            System.Text.RegularExpressions.Regex.Matches(Page("/Mobile/get_notification?uid=" + uid), "commented on your complaint id " + complaintId + "\"").Count;
+
         public static string Unique(string word) => word + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         /// <summary>The mail sink's log, waited on until it holds the text.</summary>
