@@ -11,7 +11,7 @@ for url in http://127.0.0.1:8080/ http://127.0.0.1:8081/api/SignUp; do
     sleep 2
   done
 done
-MAIL_LOG=$PWD/run/mail.log dotnet test tests
+dotnet test tests
 status=$?
 kill $server
 wait $server 2>/dev/null

@@ -14,6 +14,15 @@ namespace Tests
         }
 
         [Fact]
+        public void MembershipFilterLeavesItsTableInTheDatabase()
+        {
+            new Site().Page("/");
+            var sqlite = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sqlite3",
+                new[] { System.IO.Path.Combine(Site.Root, "src/complaint_traking_system/App_Data/cts.db"), "SELECT sql FROM sqlite_master WHERE name = 'UserProfile'" }) { RedirectStandardOutput = true });
+            Assert.Contains("UserId", sqlite.StandardOutput.ReadToEnd());
+        }
+
+        [Fact]
         public void LoginSendsEachAccountToItsPanelAndAWrongOneHome()
         {
             Assert.Equal("/Admin_Panel/Index_Admin", new Site().Login("admin@cts.example", "admin123"));

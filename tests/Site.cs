@@ -15,6 +15,8 @@ namespace Tests
     {
         public const string Web = "http://127.0.0.1:8080";
         public const string Services = "http://127.0.0.1:8081";
+        /// <summary>The repository's root, above tests/bin/Debug/net10.0.</summary>
+        public static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../"));
         readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(3) };
 
         public HttpResponseMessage Get(string url) => client.GetAsync(url.StartsWith("http") ? url : Web + url).Result;
@@ -83,7 +85,7 @@ namespace Tests
         /// <summary>The mail sink's log, waited on until it holds the text.</summary>
         public static bool MailArrived(string text)
         {
-            string log = Environment.GetEnvironmentVariable("MAIL_LOG") ?? "../../../../run/mail.log";
+            string log = Path.Combine(Root, "run/mail.log");
             for (int i = 0; i < 50; i++, Thread.Sleep(200))
                 if (File.Exists(log) && File.ReadAllText(log).Contains(text)) return true;
             return false;
