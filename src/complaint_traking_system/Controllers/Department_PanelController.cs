@@ -179,6 +179,7 @@ namespace complaint_traking_system.Controllers
             CTSEntities4 db = new CTSEntities4();
             var i = db.Departments.Where(s => s.email == val).ToList();
             ViewData["Complaints"] = dep.view_my_comp(i[0].dep_id);
+
             return View(i);
         }
 
