@@ -9,18 +9,10 @@ namespace Tests
 
         public AdminTests() => Assert.Equal("/Admin_Panel/Index_Admin", admin.Login("admin@cts.example", "admin123"));
 
-        string FileRequest()
-        {
-            string email = Site.Unique("req") + "@test.example";
-            new Site().PostMultipart("/Home/addDep", "r.png", ("depname", "Parks"), ("depemail", email), ("secemail", "p2@test.example"),
-                ("mobno", "0300"), ("depcity", "Lahore"), ("place", "Gulberg"), ("image", "yes"));
-            return email;
-        }
-
         [Fact]
         public void ApprovingAnAddRequestLetsTheDepartmentLogIn()
         {
-            string email = FileRequest();
+            string email = Site.FileRequest("Parks");
             string id = admin.RequestId(email);
             Assert.Contains(email, admin.Page("/Admin_Panel/viewRequest?request_id=" + id));
             Assert.Equal("/Admin_Panel/Index_Admin", admin.Get("/Admin_Panel/approve?request_id=" + id).Headers.Location.OriginalString);
@@ -31,7 +23,7 @@ namespace Tests
         [Fact]
         public void DiscardRemovesTheRequestWithoutADepartment()
         {
-            string email = FileRequest();
+            string email = Site.FileRequest("Parks");
             admin.Get("/Admin_Panel/discard?request_id=" + admin.RequestId(email));
             Assert.DoesNotContain(email, admin.Page("/Admin_Panel/Index_Admin"));
             Assert.Equal("/", new Site().Login(email, "12345"));

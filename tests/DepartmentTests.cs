@@ -23,15 +23,12 @@ namespace Tests
             department.NewDepartment("Roads");
             int before = department.Notifications(1, 3);
             string text = Site.Unique("Filled ");
-            var response = department.Post("/Department_Panel/PostComment", ("text", text), ("id", "3"), ("id1", DepId()));
+            var response = department.Post("/Department_Panel/PostComment", ("text", text), ("id", "3"), ("id1", department.CommenterId("/Department_Panel/PostCommentDep/1")));
             Assert.Equal("/Department_Panel/PostCommentDep/3", response.Headers.Location.OriginalString);
             Assert.Contains("<b>Roads</b>", department.Page("/Department_Panel/PostCommentDep/3"));
             Assert.Contains(text, department.Page("/Department_Panel/PostCommentDep/3"));
             Assert.Equal(before + 1, department.Notifications(1, 3));
         }
-
-        string DepId() =>
-            System.Text.RegularExpressions.Regex.Match(department.Page("/Department_Panel/PostCommentDep/1"), "name=\"id1\" value=\"(\\d+)\"").Groups[1].Value;
 
         [Fact]
         public void ProfileUpdateShowsOnViewProfileUnderTheNewEmail()

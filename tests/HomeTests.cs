@@ -36,19 +36,14 @@ namespace Tests
         {
             var site = new Site();
             string photo = Site.Unique("photo") + ".png";
-            string email = Site.Unique("zara") + "@test.example";
-            site.PostMultipart("/Home/add", photo, ("name", "Zara"), ("email", email), ("email1", "z2@test.example"),
-                ("ph", "0300"), ("password", "secret1"), ("repassword", "secret1"), ("image", "yes"));
-            Assert.Equal("/User_Panel", site.Login(email, "secret1"));
+            site.NewCitizen("Zara", photo);
             Assert.Equal(HttpStatusCode.OK, site.Get("/Data/" + photo).StatusCode);
         }
 
         [Fact]
         public void DepartmentRequestReachesTheAdminDashboard()
         {
-            string email = Site.Unique("gas") + "@test.example";
-            new Site().PostMultipart("/Home/addDep", "gas.png", ("depname", "Gas"), ("depemail", email), ("secemail", "g2@test.example"),
-                ("mobno", "0300"), ("depcity", "Lahore"), ("place", "Model Town"), ("image", "yes"));
+            string email = Site.FileRequest("Gas");
             var admin = new Site();
             admin.Login("admin@cts.example", "admin123");
             Assert.Matches("<td>Add Request</td><td>Gas</td><td>" + email, admin.Page("/Admin_Panel/Index_Admin"));

@@ -50,10 +50,10 @@ namespace Tests
             Post("/Home/check", ("email", email), ("password", password)).Headers.Location?.OriginalString;
 
         /// <summary>Registers a citizen through the home page and logs this client in as it.</summary>
-        public string NewCitizen(string name)
+        public string NewCitizen(string name, string photo = null)
         {
             string email = Unique("citizen") + "@test.example";
-            PostMultipart("/Home/add", Unique("photo") + ".png", ("name", name), ("email", email), ("email1", "second." + email),
+            PostMultipart("/Home/add", photo ?? Unique("photo") + ".png", ("name", name), ("email", email), ("email1", "second." + email),
                 ("ph", "0300"), ("password", "secret1"), ("repassword", "secret1"), ("image", "yes"));
             Assert.Equal("/User_Panel", Login(email, "secret1"));
             return email;
@@ -62,15 +62,26 @@ namespace Tests
         /// <summary>Files a department request, has the admin approve it, and logs this client in as the department.</summary>
         public string NewDepartment(string name)
         {
-            string email = Unique("dep") + "@test.example";
-            PostMultipart("/Home/addDep", "dep.png", ("depname", name), ("depemail", email), ("secemail", "second." + email),
-                ("mobno", "0300"), ("depcity", "Lahore"), ("place", "Mall Road"), ("image", "yes"));
+            string email = FileRequest(name);
             var admin = new Site();
             admin.Login("admin@cts.example", "admin123");
             admin.Get("/Admin_Panel/approve?request_id=" + admin.RequestId(email));
             Assert.Equal("/Department_Panel", Login(email, "12345"));
             return email;
         }
+
+        /// <summary>Requests a department account through the home page and answers its email.</summary>
+        public static string FileRequest(string name)
+        {
+            string email = Unique("dep") + "@test.example";
+            new Site().PostMultipart("/Home/addDep", "dep.png", ("depname", name), ("depemail", email), ("secemail", "second." + email),
+                ("mobno", "0300"), ("depcity", "Lahore"), ("place", "Mall Road"), ("image", "yes"));
+            return email;
+        }
+
+        /// <summary>The commenter's id that a comment page's form posts.</summary>
+        public string CommenterId(string url) =>
+            System.Text.RegularExpressions.Regex.Match(Page(url), "name=\"id1\" value=\"(\\d+)\"").Groups[1].Value;
 
         /// <summary>The id of the pending request whose email is given, read off the admin dashboard.</summary>
         public string RequestId(string email) =>

@@ -22,7 +22,7 @@ namespace Tests
         {
             citizen.NewCitizen("Bilal");
             int before = citizen.Notifications(1, 1);
-            string id = System.Text.RegularExpressions.Regex.Match(citizen.Page("/User_Panel/PostCommentUser/1"), "name=\"id1\" value=\"(\\d+)\"").Groups[1].Value;
+            string id = citizen.CommenterId("/User_Panel/PostCommentUser/1");
             string text = Site.Unique("Same here ");
             var response = citizen.Post("/User_Panel/PostComment", ("text", text), ("id", "1"), ("id1", id));
             Assert.Equal("/User_Panel/PostCommentUser/1", response.Headers.Location.OriginalString);
