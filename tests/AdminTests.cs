@@ -17,7 +17,8 @@ namespace Tests
             Assert.Contains(email, admin.Page("/Admin_Panel/viewRequest?request_id=" + id));
             Assert.Equal("/Admin_Panel/Index_Admin", admin.Get("/Admin_Panel/approve?request_id=" + id).Headers.Location.OriginalString);
             Assert.DoesNotContain(email, admin.Page("/Admin_Panel/admin_share"));
-            Assert.Equal("/Department_Panel", new Site().Login(email, "12345"));
+            Assert.Equal("/", new Site().Login(email, "12345"));
+            Assert.Equal("/Department_Panel", new Site().Login(email, Site.MailedPassword(email)));
         }
 
         [Fact]
@@ -26,7 +27,7 @@ namespace Tests
             string email = Site.FileRequest("Parks");
             admin.Get("/Admin_Panel/discard?request_id=" + admin.RequestId(email));
             Assert.DoesNotContain(email, admin.Page("/Admin_Panel/Index_Admin"));
-            Assert.Equal("/", new Site().Login(email, "12345"));
+            Assert.Contains("Invalid Email", admin.Post("/Home/ForgetPassword", ("email", email), ("semail", "second." + email)).Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
@@ -42,7 +43,7 @@ namespace Tests
         {
             int before = admin.Notifications(1, 2);
             string text = Site.Unique("Crew sent ");
-            var response = admin.Post("/Admin_Panel/PostComment", ("text", text), ("id", "2"), ("id1", "1"));
+            var response = admin.Post("/Admin_Panel/PostComment", ("text", text), ("id", "2"), ("id1", "99"));
             Assert.Equal("/Admin_Panel/PostCommentAdmin/2", response.Headers.Location.OriginalString);
             string page = admin.Page("/Admin_Panel/PostCommentAdmin/2");
             Assert.Contains(text, page);
@@ -64,13 +65,17 @@ namespace Tests
         public void ProfileUpdateIsStoredWithItsPhoto()
         {
             string city = Site.Unique("City");
-            string photo = Site.Unique("admin") + ".png";
-            admin.PostMultipart("/Admin_Panel/Update_Ad", photo, ("name", "Site Admin"), ("passowrd", "admin123"), ("secondary_email", "a2@test.example"),
-                ("phone", "0300"), ("houseNo", "1"), ("street", "Main"), ("city", city), ("image", "yes"));
-            string page = admin.Page("/Admin_Panel/UpdateProfile");
+            string Update(string photo)
+            {
+                admin.PostMultipart("/Admin_Panel/Update_Ad", photo, ("name", "Site Admin"), ("passowrd", "admin123"), ("secondary_email", "a2@test.example"),
+                    ("phone", "0300"), ("houseNo", "1"), ("street", "Main"), ("city", city), ("image", "yes"));
+                return admin.Page("/Admin_Panel/UpdateProfile");
+            }
+            string page = Update("admin.png");
             Assert.Contains(city, page);
-            Assert.Contains(photo, page);
-            Assert.Equal(HttpStatusCode.OK, admin.Get("/Data/" + photo).StatusCode);
+            string stored = System.Text.RegularExpressions.Regex.Match(page, "Photo: (\\w+\\.png)</p>").Groups[1].Value;
+            Assert.Equal(HttpStatusCode.OK, admin.Get("/Data/" + stored).StatusCode);
+            Assert.Contains("Photo: </p>", Update("admin.html"));
         }
     }
 }

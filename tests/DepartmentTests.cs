@@ -23,7 +23,7 @@ namespace Tests
             department.NewDepartment("Roads");
             int before = department.Notifications(1, 3);
             string text = Site.Unique("Filled ");
-            var response = department.Post("/Department_Panel/PostComment", ("text", text), ("id", "3"), ("id1", department.CommenterId("/Department_Panel/PostCommentDep/1")));
+            var response = department.Post("/Department_Panel/PostComment", ("text", text), ("id", "3"), ("id1", "1"));
             Assert.Equal("/Department_Panel/PostCommentDep/3", response.Headers.Location.OriginalString);
             Assert.Contains("<b>Roads</b>", department.Page("/Department_Panel/PostCommentDep/3"));
             Assert.Contains(text, department.Page("/Department_Panel/PostCommentDep/3"));
@@ -46,14 +46,14 @@ namespace Tests
         [Fact]
         public void ApprovedDeleteRequestRemovesTheDepartment()
         {
-            string email = department.NewDepartment("Transport");
+            var (email, password) = department.NewDepartment("Transport");
             Assert.Contains("Send delete request", department.Page("/Department_Panel/DeleteProfile"));
             department.Post("/Department_Panel/DeleteProfile");
             var admin = new Site();
             admin.Login("admin@cts.example", "admin123");
             Assert.Matches("<td>Delete Request</td><td>Transport</td><td>" + email, admin.Page("/Admin_Panel/Index_Admin"));
             admin.Get("/Admin_Panel/approve?request_id=" + admin.RequestId(email));
-            Assert.Equal("/", new Site().Login(email, "12345"));
+            Assert.Equal("/", new Site().Login(email, password));
         }
     }
 }

@@ -14,9 +14,12 @@ namespace Tests
         public void ServicesSignUpThenSignIn()
         {
             string email = Site.Unique("nadia") + "@test.example";
-            Assert.Contains("You have successfully signed up", SignUp(email, "secret12"));
+            string signUp = SignUp(email, "secret12");
+            Assert.Contains("You have successfully signed up", signUp);
+            Assert.DoesNotContain("secret12", signUp);
             string signIn = app.PostJson(Site.Services + "/api/SignIn", "{\"email\":\"" + email + "\",\"password\":\"secret12\"}").Content.ReadAsStringAsync().Result;
             Assert.Contains("You have successfully signed in", signIn);
+            Assert.DoesNotContain("secret12", signIn);
             Assert.Contains("Invalid Username or password", app.PostJson(Site.Services + "/api/SignIn", "{\"email\":\"" + email + "\",\"password\":\"wrong12\"}").Content.ReadAsStringAsync().Result);
             Assert.Contains("Fields cannot be null", app.PostJson(Site.Services + "/api/SignIn", "{\"email\":\"" + email + "\"}").Content.ReadAsStringAsync().Result);
         }

@@ -59,15 +59,26 @@ namespace Tests
             return email;
         }
 
-        /// <summary>Files a department request, has the admin approve it, and logs this client in as the department.</summary>
-        public string NewDepartment(string name)
+        /// <summary>Files a department request, has the admin approve it, and logs this client in as the department
+        /// with the password that Forget Password mails it.</summary>
+        public (string email, string password) NewDepartment(string name)
         {
             string email = FileRequest(name);
             var admin = new Site();
             admin.Login("admin@cts.example", "admin123");
             admin.Get("/Admin_Panel/approve?request_id=" + admin.RequestId(email));
-            Assert.Equal("/Department_Panel", Login(email, "12345"));
-            return email;
+            string password = MailedPassword(email);
+            Assert.Equal("/Department_Panel", Login(email, password));
+            return (email, password);
+        }
+
+        /// <summary>Asks Forget Password for the account's password and reads it off the mail to the secondary email.</summary>
+        public static string MailedPassword(string email)
+        {
+            new Site().Post("/Home/ForgetPassword", ("email", email), ("semail", "second." + email));
+            var mail = System.Text.RegularExpressions.Regex.Escape("To: second." + email) + "[\\s\\S]*?Your Password is (\\w+)";
+            Assert.True(MailArrived(log => System.Text.RegularExpressions.Regex.IsMatch(log, mail)));
+            return System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(Root, "run/mail.log")), mail).Groups[1].Value;
         }
 
         /// <summary>Requests a department account through the home page and answers its email.</summary>
@@ -94,11 +105,14 @@ namespace Tests
         public static string Unique(string word) => word + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         /// <summary>The mail sink's log, waited on until it holds the text.</summary>
-        public static bool MailArrived(string text)
+        public static bool MailArrived(string text) => MailArrived(log => log.Contains(text));
+
+        /// <summary>The mail sink's log, waited on until it passes the test.</summary>
+        public static bool MailArrived(Func<string, bool> test)
         {
             string log = Path.Combine(Root, "run/mail.log");
             for (int i = 0; i < 50; i++, Thread.Sleep(200))
-                if (File.Exists(log) && File.ReadAllText(log).Contains(text)) return true;
+                if (File.Exists(log) && test(File.ReadAllText(log))) return true;
             return false;
         }
     }

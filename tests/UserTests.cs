@@ -20,9 +20,11 @@ namespace Tests
         [Fact]
         public void CommentShowsOnPostCommentUserWithItsNotification()
         {
+            var other = new Site();
+            other.NewCitizen("Other");
+            string id = other.CommenterId("/User_Panel/PostCommentUser/1");
             citizen.NewCitizen("Bilal");
             int before = citizen.Notifications(1, 1);
-            string id = citizen.CommenterId("/User_Panel/PostCommentUser/1");
             string text = Site.Unique("Same here ");
             var response = citizen.Post("/User_Panel/PostComment", ("text", text), ("id", "1"), ("id1", id));
             Assert.Equal("/User_Panel/PostCommentUser/1", response.Headers.Location.OriginalString);
@@ -33,11 +35,13 @@ namespace Tests
         [Fact]
         public void ProfileUpdateShowsOnViewProfile()
         {
-            string email = citizen.NewCitizen("Sana");
+            citizen.NewCitizen("Sana");
+            string email = Site.Unique("moved") + "@test.example";
             var response = citizen.Post("/User_Panel/Update2", ("name", "Sana Khan"), ("email", email), ("phone_", "0311"),
                 ("password", "secret1"), ("secondary_email", "s2@test.example"));
             Assert.Contains("Sana Khan", response.Content.ReadAsStringAsync().Result);
             Assert.Contains("0311", citizen.Page("/User_Panel/ViewProfile"));
+            Assert.Contains(email, citizen.Page("/User_Panel/ViewProfile"));
         }
 
         [Fact]

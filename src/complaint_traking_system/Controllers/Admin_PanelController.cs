@@ -256,7 +256,8 @@ namespace complaint_traking_system.Controllers
             Comment comment = new Comment();
             string text = Request["text"];
             string value = Request["id"];
-            string value2 = Request["id1"];
+            string email = Session["email"].ToString();
+            string value2 = obj.Admins.First(s => s.email == email).admin_id.ToString();
             DateTime now = DateTime.Now;
             string str = DateTime.Now.ToString("dd.MM.yyyy");
             string str2 = DateTime.Now.ToString("h:mm:ss tt");
@@ -347,9 +348,9 @@ namespace complaint_traking_system.Controllers
                 {
                     var file = Request.Files[i];
                     var fname = string.Empty;
-                    if (file != null)
+                    if (file != null && new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(Path.GetExtension(file.FileName).ToLower()))
                     {
-                        fname = Path.GetFileName(file.FileName);
+                        fname = Guid.NewGuid().ToString("N") + Path.GetExtension(file.FileName);
                         file.SaveAs(Server.MapPath("~/Data/" + fname));
                     }
                     if (i == 0)

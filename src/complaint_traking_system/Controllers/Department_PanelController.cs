@@ -252,7 +252,8 @@ namespace complaint_traking_system.Controllers
             Comment c1 = new Comment();
             var Text = Request["text"];
             var cid = Request["id"];
-            var di = Request["id1"];
+            string email = Session["email"].ToString();
+            var di = db.Departments.First(s => s.email == email).dep_id.ToString();
             var now = DateTime.Now;
             string date = DateTime.Now.ToString("dd.MM.yyyy");
             string time = DateTime.Now.ToString("h:mm:ss tt");

@@ -56,7 +56,7 @@ namespace complaint_traking_system.Controllers
                     }
                     else
                     {
-                        Department d2 = entities.Departments.FirstOrDefault(x => x.secondary_email.Equals(user_input_semail));
+                        Department d2 = entities.Departments.FirstOrDefault(x => x.email.Equals(email) && x.secondary_email.Equals(user_input_semail));
                         if(d2 == null)
                         {
                                 ViewData["err2"] = "Invalid Secondary Email";
@@ -72,7 +72,7 @@ namespace complaint_traking_system.Controllers
                 }
                 else
                 {
-                    User u1 = entities.Users.FirstOrDefault(x => x.secondary_email.Equals(semail));
+                    User u1 = entities.Users.FirstOrDefault(x => x.email.Equals(email) && x.secondary_email.Equals(semail));
                     if(u1 == null)
                     {
                         ViewData["err2"] = "Invalid Secondary Email";
@@ -105,9 +105,6 @@ namespace complaint_traking_system.Controllers
                 mm.Subject = "Password Acknowledgement";
                 mm.Body = sbEmailBody.ToString();
 
-                System.Net.NetworkCredential net = new System.Net.NetworkCredential("helpdesk.mailer@mail.example", "<smtp-password>", "");
-
-                smtpClient.Credentials = net;
                 smtpClient.Send(mm);
 
                 ViewData["sucess"] = "Password is sent to your secondary email";
@@ -121,7 +118,6 @@ namespace complaint_traking_system.Controllers
         public ActionResult ContactUs()
         {
             string UserInput = Request["email"];
-            string passwordInput = Request["password"];
             string Comment = Request["comment"];
             string EmailRecieverAddress = "helpdesk.mailer@mail.example";
 
@@ -134,8 +130,6 @@ namespace complaint_traking_system.Controllers
             messageBody += "Comment : " + Comment + "\n";
             try
             {
-                System.Net.NetworkCredential myNET = new System.Net.NetworkCredential(UserInput, passwordInput);
-                MySmtpClient.Credentials = myNET;
                 MailMessage mm = new MailMessage();
                 mm.From = new MailAddress(UserInput);
                 mm.IsBodyHtml = true;
@@ -147,7 +141,7 @@ namespace complaint_traking_system.Controllers
             }
             catch(Exception e)
             {
-                ViewData["cc"] = "Password or Email is Incorrect";
+                TempData["cc"] = "Email is Incorrect";
             }
 
             return RedirectToAction("Index");
@@ -223,9 +217,9 @@ namespace complaint_traking_system.Controllers
                         HttpPostedFileBase File = Request.Files[i];
 
                         string fileName = string.Empty;
-                        if (File != null)
+                        if (File != null && new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(System.IO.Path.GetExtension(File.FileName).ToLower()))
                         {
-                            fileName = System.IO.Path.GetFileName(File.FileName);
+                            fileName = Guid.NewGuid().ToString("N") + System.IO.Path.GetExtension(File.FileName);
                             File.SaveAs(Server.MapPath("~/Data/" + fileName));
                         }
 
@@ -246,6 +240,10 @@ namespace complaint_traking_system.Controllers
                     u.photo = null;
                 }
                        
+            }
+            else
+            {
+                u = null;
             }
             if(u!= null)
             {
@@ -292,9 +290,9 @@ namespace complaint_traking_system.Controllers
                         HttpPostedFileBase File = Request.Files[i];
 
                         string fileName = string.Empty;
-                        if (File != null)
+                        if (File != null && new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(System.IO.Path.GetExtension(File.FileName).ToLower()))
                         {
-                            fileName = System.IO.Path.GetFileName(File.FileName);
+                            fileName = Guid.NewGuid().ToString("N") + System.IO.Path.GetExtension(File.FileName);
                             File.SaveAs(Server.MapPath("~/Data/" + fileName));
                         }
 
@@ -314,6 +312,10 @@ namespace complaint_traking_system.Controllers
                 {
                     d.photo = null;
                 }
+            }
+            else
+            {
+                d = null;
             }
             if (d != null)
             {

@@ -115,8 +115,9 @@ namespace complaint_traking_system.Controllers
             user.photo = user.photo;
 
             db.SaveChanges();
+            Session["email"] = user.email;
 
-            return View(obj.getUser(email1));
+            return View(obj.getUser(user.email));
         }
 
         public ActionResult PostCommentUser(int id)
@@ -165,7 +166,8 @@ namespace complaint_traking_system.Controllers
             CTSEntities4 db = new CTSEntities4();
             String a = Request["text"];
             String id = Request["id"];
-            String id1 = Request["id1"];
+            string Email = Session["email"].ToString();
+            String id1 = db.Users.First(s => s.email == Email).user_id.ToString();
             var date = DateTime.Now;
             string d = DateTime.Now.ToString("dd.MM.yyyy");
             string t = DateTime.Now.ToString("h:mm:ss tt");

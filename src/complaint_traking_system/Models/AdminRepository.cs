@@ -37,7 +37,7 @@ namespace complaint_traking_system.Models
                 dep.photo = req.photo;
                 dep.place = req.place;
                 dep.city = req.city;
-                dep.password = "12345";
+                dep.password = Guid.NewGuid().ToString("N").Substring(0, 10);
                 
                 try
                 {

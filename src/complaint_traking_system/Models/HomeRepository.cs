@@ -14,9 +14,11 @@ namespace complaint_traking_system.Models
 
         public List<User> getUser(string email)
         {
-            CTSEntities4 obj = new CTSEntities4();
-            List<User> list = obj.Users.Where(s => s.email == email).ToList();
-            return list;
+            using (CTSEntities4 obj = new CTSEntities4())
+            {
+                List<User> list = obj.Users.Where(s => s.email == email).ToList();
+                return list;
+            }
         }
         public List<Request> getRequests()
         {

@@ -20,7 +20,6 @@ namespace complaint_traking_system.Models
                     Mobile_User u = obj.Mobile_User.First(x => x.email.Equals(user.email));
                     up.u_id = u.u_id;
                     up.name = u.name;
-                    up.password = u.password;
                     up.email = u.email;
                     up.phone = u.phone;
                     return up;
@@ -40,7 +39,6 @@ namespace complaint_traking_system.Models
                  Mobile_User u1 = obj.Mobile_User.First(x => x.email.Equals(email));
                  up.u_id = u1.u_id;
                  up.name = u1.name;
-                 up.password = u1.password;
                  up.email = u1.email;
                  up.phone = u1.phone;
                 return up;

@@ -93,16 +93,18 @@ namespace services.Controllers
         }
         public bool CheckUserName(string email)
         {
-            CTSEntities4 db = new CTSEntities4();
-            List<Mobile_User> users = db.Mobile_User.ToList();
-            foreach(Mobile_User temp in users){
-                if (temp.email.Equals(email)|| temp.email.Equals(email)) 
-                {
+            using (CTSEntities4 db = new CTSEntities4())
+            {
+                List<Mobile_User> users = db.Mobile_User.ToList();
+                foreach(Mobile_User temp in users){
+                    if (temp.email.Equals(email)|| temp.email.Equals(email)) 
+                    {
 
-                    return false;
+                        return false;
+                    }
                 }
+                return true;
             }
-            return true;
         }
 
         
