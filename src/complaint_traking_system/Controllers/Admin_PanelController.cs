@@ -348,7 +348,7 @@ namespace complaint_traking_system.Controllers
                 {
                     var file = Request.Files[i];
                     var fname = string.Empty;
-                    if (file != null && new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(Path.GetExtension(file.FileName).ToLower()))
+                    if (file != null && HomeController.IsImage(file.FileName))
                     {
                         fname = Guid.NewGuid().ToString("N") + Path.GetExtension(file.FileName);
                         file.SaveAs(Server.MapPath("~/Data/" + fname));

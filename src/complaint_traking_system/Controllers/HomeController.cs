@@ -26,6 +26,11 @@ namespace complaint_traking_system.Controllers
         {
             return "<h1>This is Modal Popup Window</h1>";
         }
+        // The photo types that the upload forms keep in ~/Data/
+        internal static bool IsImage(string fileName)
+        {
+            return new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(System.IO.Path.GetExtension(fileName).ToLower());
+        }
         public ActionResult Index()
         {
             CTSEntities4 en = new CTSEntities4();
@@ -217,7 +222,7 @@ namespace complaint_traking_system.Controllers
                         HttpPostedFileBase File = Request.Files[i];
 
                         string fileName = string.Empty;
-                        if (File != null && new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(System.IO.Path.GetExtension(File.FileName).ToLower()))
+                        if (File != null && IsImage(File.FileName))
                         {
                             fileName = Guid.NewGuid().ToString("N") + System.IO.Path.GetExtension(File.FileName);
                             File.SaveAs(Server.MapPath("~/Data/" + fileName));
@@ -290,7 +295,7 @@ namespace complaint_traking_system.Controllers
                         HttpPostedFileBase File = Request.Files[i];
 
                         string fileName = string.Empty;
-                        if (File != null && new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(System.IO.Path.GetExtension(File.FileName).ToLower()))
+                        if (File != null && IsImage(File.FileName))
                         {
                             fileName = Guid.NewGuid().ToString("N") + System.IO.Path.GetExtension(File.FileName);
                             File.SaveAs(Server.MapPath("~/Data/" + fileName));
