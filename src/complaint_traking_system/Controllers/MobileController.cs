@@ -126,8 +126,8 @@ namespace complaint_traking_system.Controllers
             c.u_id = (int)complaint_["u_id"];
             c.d_id= (int)complaint_["d_id"];
             c.cat_id = (int)complaint_["cat_id"];
-            c.lat = (decimal)complaint_["lat"];
-            c.longitude = (decimal)complaint_["longitude"];
+            c.lat = Convert.ToDecimal(complaint_["lat"]);
+            c.longitude = Convert.ToDecimal(complaint_["longitude"]);
 
             if(obj.register_complaint(c))
             {

@@ -26,7 +26,7 @@ namespace services.Controllers
         public ComplaintDataHolder Post(Complaint complaint_obj)
         {
             ComplaintDataHolder complaint_data = new ComplaintDataHolder();
-            if (complaint_obj.subject!=null && complaint_obj.detail!=null) {
+            if (complaint_obj != null && complaint_obj.subject!=null && complaint_obj.detail!=null) {
                    if(obj.register_complaint(complaint_obj))
                    {
                        complaint_data.status = "Success";

@@ -31,7 +31,7 @@ namespace services.Controllers
         {
             MobileUserDataHolder temp = new MobileUserDataHolder();
             Mobile_User m_user = new Mobile_User();
-            if (mobile_user.email != null && mobile_user.password != null)
+            if (mobile_user != null && mobile_user.email != null && mobile_user.password != null)
             {
                  m_user = obj.sign_in(mobile_user.email, mobile_user.password);
                 if (m_user != null)

@@ -30,7 +30,7 @@ namespace services.Controllers
         {
             MobileUserDataHolder temp = new MobileUserDataHolder();
             Mobile_User m_user = new Mobile_User();
-            if(user.email!=null && user.name != null && user.password != null){
+            if(user != null && user.email!=null && user.name != null && user.password != null){
                 
                     if(user.password.Length>=6){
                             Regex emailRegex = new Regex(@"^[a-zA-Z][\w\.-]{2,28}[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
