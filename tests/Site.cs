@@ -77,8 +77,9 @@ namespace Tests
         {
             new Site().Post("/Home/ForgetPassword", ("email", email), ("semail", "second." + email));
             var mail = System.Text.RegularExpressions.Regex.Escape("To: second." + email) + "[\\s\\S]*?Your Password is (\\w+)";
-            Assert.True(MailArrived(log => System.Text.RegularExpressions.Regex.IsMatch(log, mail)));
-            return System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(Root, "run/mail.log")), mail).Groups[1].Value;
+            System.Text.RegularExpressions.Match found = null;
+            Assert.True(MailArrived(log => (found = System.Text.RegularExpressions.Regex.Match(log, mail)).Success));
+            return found.Groups[1].Value;
         }
 
         /// <summary>Requests a department account through the home page and answers its email.</summary>
