@@ -255,26 +255,25 @@ namespace complaint_traking_system.Controllers
             CTSEntities4 obj = new CTSEntities4();
             Comment comment = new Comment();
             string text = Request["text"];
-            string value = Request["id"];
+            string complaintId = Request["id"];
             string email = Session["email"].ToString();
-            string value2 = obj.Admins.First(s => s.email == email).admin_id.ToString();
-            DateTime now = DateTime.Now;
-            string str = DateTime.Now.ToString("dd.MM.yyyy");
-            string str2 = DateTime.Now.ToString("h:mm:ss tt");
+            string adminId = obj.Admins.First(s => s.email == email).admin_id.ToString();
+            string date = DateTime.Now.ToString("dd.MM.yyyy");
+            string time = DateTime.Now.ToString("h:mm:ss tt");
             comment.text = text;
-            comment.date = str;
-            comment.time = str2;
-            comment.admin_id = new int?(Convert.ToInt32(value2));
-            comment.complaint_id = new int?(Convert.ToInt32(value));
+            comment.date = date;
+            comment.time = time;
+            comment.admin_id = Convert.ToInt32(adminId);
+            comment.complaint_id = Convert.ToInt32(complaintId);
             obj.Comments.Add(comment);
             obj.SaveChanges();
             Notification notification = new Notification();
             notification.noti_id = obj.Notifications.Count() + 1;
             notification.type = "Comment";
-            notification.time = str2;
-            notification.date = str;
-            notification.complaint_id = new int?(Convert.ToInt32(value));
-            notification.admin_id = new int?(Convert.ToInt32(value2));
+            notification.time = time;
+            notification.date = date;
+            notification.complaint_id = Convert.ToInt32(complaintId);
+            notification.admin_id = Convert.ToInt32(adminId);
             admin = obj.Admins.Find(notification.admin_id);
             notification.text = admin.name + " has commented on your complaint id " + notification.complaint_id;
             try
@@ -287,7 +286,7 @@ namespace complaint_traking_system.Controllers
             }
             return RedirectToAction("PostCommentAdmin", new
             {
-                id = value
+                id = complaintId
             });
         }
 
