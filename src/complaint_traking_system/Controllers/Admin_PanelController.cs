@@ -310,14 +310,7 @@ namespace complaint_traking_system.Controllers
             CTSEntities4 e = new CTSEntities4();
 
             int key = 0;
-            string name = updateObj.name;
             string em = Session["email"].ToString();
-            string phone = updateObj.phone;
-            string passowrd = updateObj.passowrd;
-            string secondary_email = updateObj.secondary_email;
-            string city = updateObj.city;
-            string houseNo = updateObj.houseNo;
-            string street = updateObj.street;
 
             var searchingID = from b in e.Admins where b.email == em select b.admin_id;
             List<int> id = searchingID.ToList();
@@ -328,16 +321,13 @@ namespace complaint_traking_system.Controllers
             }
 
             var value = Request["image"];
-            var id2 = key;
-            var all = e.Admins.First(x => x.admin_id == id2);
-            all.admin_id = key;
+            var all = e.Admins.First(x => x.admin_id == key);
             all.name = updateObj.name;
             all.email = em;
             all.phone = updateObj.phone;
             all.passowrd = updateObj.passowrd;
             all.secondary_email = updateObj.secondary_email;
             all.city = updateObj.city;
-            all.phone = updateObj.phone;
             all.houseNo = updateObj.houseNo;
             all.street = updateObj.street;
             string photo = null;

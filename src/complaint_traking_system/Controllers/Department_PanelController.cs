@@ -28,7 +28,6 @@ namespace complaint_traking_system.Controllers
         public ActionResult Index()
         {
             string email = Session["email"].ToString();
-            string pass = Session["pass"].ToString();
 
 
 
@@ -43,7 +42,6 @@ namespace complaint_traking_system.Controllers
         public ActionResult dEPIndex()
         {
             string email = Session["email"].ToString();
-            string pass = Session["pass"].ToString();
 
 
 
@@ -89,13 +87,6 @@ namespace complaint_traking_system.Controllers
 
 
             var photoObj = Request["image"];
-            var name = updateObj.name;
-            var email = updateObj.email;
-            var phone = updateObj.phone;
-            var password = updateObj.password;
-            var secondary_email = updateObj.secondary_email;
-            var city = updateObj.city;
-            var place = updateObj.place;
 
 
 
@@ -108,7 +99,6 @@ namespace complaint_traking_system.Controllers
             }
             var query = db.Departments.First(x => x.dep_id== key);
 
-            query.dep_id = key;
             query.name = updateObj.name;
             query.email = updateObj.email;
             query.phone = updateObj.phone;
@@ -203,13 +193,11 @@ namespace complaint_traking_system.Controllers
         public ActionResult PostCommentDep(int id)
         {
 
-            var compId = id;
-            String val = compId.ToString();
             var sessionEmail = Session["email"];
-            val = sessionEmail.ToString();
+            string val = sessionEmail.ToString();
             CTSEntities4 db = new CTSEntities4();
             var user = db.Departments.Where(s => s.email == val).ToList();
-            var complaint1 = db.Complaints.Where(x => x.complaint_id == compId).ToList();
+            var complaint1 = db.Complaints.Where(x => x.complaint_id == id).ToList();
 
             var x1 = db.Complaints.Where(s => s.complaint_id == id).SingleOrDefault();
             int user_comment = (int)x1.u_id;
@@ -254,7 +242,6 @@ namespace complaint_traking_system.Controllers
             var cid = Request["id"];
             string email = Session["email"].ToString();
             var di = db.Departments.First(s => s.email == email).dep_id.ToString();
-            var now = DateTime.Now;
             string date = DateTime.Now.ToString("dd.MM.yyyy");
             string time = DateTime.Now.ToString("h:mm:ss tt");
             c1.text = Text;

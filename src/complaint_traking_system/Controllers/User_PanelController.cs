@@ -88,12 +88,6 @@ namespace complaint_traking_system.Controllers
         {
             CTSEntities4 db = new CTSEntities4();
             int key = 0;
-            String a = Request["image"];
-            string name = updateObj.name;
-            string email = updateObj.email;
-            string phone_ = updateObj.phone_;
-            string password = updateObj.password;
-            string secondary_email = updateObj.secondary_email;
             var empEmail = Session["email"];
             string email1 = empEmail.ToString();
             List<int> UserId = db.Users.Where(s => s.email == email1).Select(s => s.user_id).ToList();
@@ -105,14 +99,11 @@ namespace complaint_traking_system.Controllers
             }
 
             User user = db.Users.First(x => x.user_id == key);
-            user.user_id = key;
             user.name = updateObj.name;
             user.email = updateObj.email;
             user.phone_ = updateObj.phone_;
             user.password = updateObj.password;
             user.secondary_email = updateObj.secondary_email;
-            user.confirmPass = user.confirmPass;
-            user.photo = user.photo;
 
             db.SaveChanges();
             Session["email"] = user.email;
@@ -124,7 +115,6 @@ namespace complaint_traking_system.Controllers
         {
 
             CTSEntities4 db = new CTSEntities4();
-            int id1 = id;
 
             var empEmail = Session["email"];
             string Email = empEmail.ToString();
@@ -168,7 +158,6 @@ namespace complaint_traking_system.Controllers
             String id = Request["id"];
             string Email = Session["email"].ToString();
             String id1 = db.Users.First(s => s.email == Email).user_id.ToString();
-            var date = DateTime.Now;
             string d = DateTime.Now.ToString("dd.MM.yyyy");
             string t = DateTime.Now.ToString("h:mm:ss tt");
             Comment Comments = new Comment
