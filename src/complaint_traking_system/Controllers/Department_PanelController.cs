@@ -21,8 +21,8 @@ namespace complaint_traking_system.Controllers
 
         public ActionResult Showdetail(int id)
         {
-            Complaint download = getdata.Complaints.Find(id);
-            return View(download);
+            Complaint complaint = getdata.Complaints.Find(id);
+            return View(complaint);
         }
 
         public ActionResult Index()

@@ -89,9 +89,9 @@ namespace complaint_traking_system.Models
         {
             using (CTSEntities4 obj = new CTSEntities4())
             {
-                User dep = obj.Users.FirstOrDefault(x => x.email.Equals(email));
+                User user = obj.Users.FirstOrDefault(x => x.email.Equals(email));
 
-                if (dep != null && dep.password.Equals(password))
+                if (user != null && user.password.Equals(password))
                 {
                     return true;
                 }
