@@ -65,7 +65,7 @@ namespace complaint_traking_system.Controllers
             List<Mobile_User> list = e.Mobile_User.ToList();
             foreach (Mobile_User m in list)
             {
-                if (m.email.Equals(email) || (m.email.Equals(email)))
+                if (m.email.Equals(email))
                 {
                     return false;
                 }

@@ -97,7 +97,7 @@ namespace services.Controllers
             {
                 List<Mobile_User> users = db.Mobile_User.ToList();
                 foreach(Mobile_User temp in users){
-                    if (temp.email.Equals(email)|| temp.email.Equals(email)) 
+                    if (temp.email.Equals(email))
                     {
 
                         return false;
